@@ -34,7 +34,7 @@ public class GameController : MonoBehaviour
     public Text taptoStart;
     public bool startTimer;
     public float timer;
-    bool isPlayed = true;
+    bool isPlayed;
     public bool isVideoWatch;
     public bool isCountArrow;
     public Text messageText;
@@ -114,6 +114,7 @@ public class GameController : MonoBehaviour
                 // Flag 2 marks a timeout. ShowWatchVideoOption reads it to offer extra time.
                 LevelManager.instance.flag = 2;
                 LevelManager.isGameOver = true;
+                Game.currentState = GameEnum.GameState.GameOver;
                 LevelManager.instance.OnGameOverWithTIme();
             }
         }

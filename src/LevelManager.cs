@@ -195,7 +195,7 @@ public class LevelManager : MonoBehaviour {
     public void OnGameOverWithTIme()
     {
         Debug.Log("count 5");
-        Invoke("__OnGameOver", 1f);
+        Invoke("_OnGameOver", 1f);
     }
     public void OnGameOverWithArrow()
     {
@@ -206,7 +206,7 @@ public class LevelManager : MonoBehaviour {
         Debug.Log("count 1");
         // A missing "videoWatch" key reads as 1 here, so no video offer is made until it has been
         // set to 0.
-        if (Game.currentWatchingState == GameEnum.WatchingState.NotAlreadyWatch && PlayerPrefs.GetInt("videoWatch", 1) == 0)
+        if (Game.currentWatchingState == GameEnum.VideoWatchState.NotWatched && PlayerPrefs.GetInt("videoWatch", 1) == 0)
         {
             GameController.gameController.ShowWatchVideoOption();
         }
@@ -224,7 +224,7 @@ public class LevelManager : MonoBehaviour {
             if (!isArrowHitTarget)
             {
                 // Here a missing "videoWatch" key reads as 0, so the offer is made.
-                if (Game.currentWatchingState == GameEnum.WatchingState.NotAlreadyWatch && PlayerPrefs.GetInt("videoWatch") == 0)
+                if (Game.currentWatchingState == GameEnum.VideoWatchState.NotWatched && PlayerPrefs.GetInt("videoWatch") == 0)
                 {
                     GameController.gameController.ShowWatchVideoOption();
                 } else {

@@ -165,6 +165,7 @@ public class MenuController : MonoBehaviour {
 	    if(Facebook.Unity.FB.IsLoggedIn)
 		{
 			Facebook.Unity.FB.LogOut();
+			OnFacebookLoginSuccess();
 		}
     }
 

@@ -35,6 +35,7 @@ public class ShopBuyItemPopup : MonoBehaviour {
         // Resets the button and warning first, because the same popup is reused between items.
         buyButton.enabled = true;
         insufficentText.enabled = false;
+        titleText.text = title;
         itemDescriptionText.text = itemDescription;
 
         this.priceItem = priceItem;
