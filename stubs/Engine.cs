@@ -179,7 +179,7 @@ namespace UnityEngine
         {
             while (true)
             {
-                Timed next = invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).FirstOrDefault();
+                Timed next = invokes.Where(i => i.due <= Time.time + 1e-4f).OrderBy(i => i.due).FirstOrDefault();
                 if (next == null)
                     break;
                 if (next.repeat > 0 && next.target != null)
