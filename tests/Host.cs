@@ -41,11 +41,16 @@ static class Host
         return Run("click Play", "click " + difficulty, "tap");
     }
 
-    /// <summary>Draws from the grip and lets go; with the board at (3, 0, 0), drawing to y 256 hits yellow.</summary>
-    public static string Shoot(int y = 256, float boardY = 0)
+    /// <summary>
+    /// Places the board at (3, 0, 0), presses on the grip, draws to (69, y) and lets go, then waits
+    /// the given time (by 2.2 s the bow is ready again). Drawing to y 256 hits yellow, 251 red, 245
+    /// blue, 240 black, 300 misses.
+    /// </summary>
+    public static string Shoot(int y = 256, float wait = 2.2f)
     {
-        GameObject.Find("Board").transform.position = new Vector3(3, boardY, 0);
-        return Run("press 172 288", "drag 69 " + y, "wait 0.2", "release", "wait 0.6");
+        GameObject.Find("Board").transform.position = new Vector3(3, 0, 0);
+        Vector3 grip = Camera.main.WorldToScreenPoint(GameObject.Find("Trigger").transform.position);
+        return Run("press " + grip.x + " " + grip.y, "drag 69 " + y, "wait 0.2", "release", "wait " + wait);
     }
 
     public static T Find<T>(string name)
