@@ -12,11 +12,7 @@ namespace UnityEngine
 
     public enum LogType
     {
-        Error,
-        Assert,
-        Warning,
-        Log,
-        Exception
+        Log
     }
 
     public enum KeyCode
@@ -28,11 +24,7 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Began
     }
 
     public struct Touch
@@ -230,7 +222,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         internal Transform Root() { return parentTransform == null ? this : parentTransform.Root(); }

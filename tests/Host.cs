@@ -71,6 +71,7 @@ static class Host
         {
             Console.SetOut(console);
         }
+        Assert.DoesNotContain("Exception", output.ToString());
         return output.ToString();
     }
 }
