@@ -195,13 +195,12 @@ namespace UnityEngine
         static void Visibility()
         {
             Camera camera = Camera.main;
+            if (camera == null)
+                return;
             foreach (SpriteRenderer r in objects.SelectMany(g => g.GetComponents<SpriteRenderer>()).ToList())
             {
                 bool active = r.gameObject.activeInHierarchy;
-                Vector3 half = r.sprite == null ? Vector3.zero : r.sprite.bounds.size / 2;
-                Vector3 low = camera == null ? Vector3.zero : camera.WorldToScreenPoint(r.transform.position - half);
-                Vector3 high = camera == null ? Vector3.zero : camera.WorldToScreenPoint(r.transform.position + half);
-                bool seen = camera != null && active && high.x >= 0 && low.x <= Screen.width && high.y >= 0 && low.y <= Screen.height;
+                bool seen = active && camera.Sees(r.transform.position, r.sprite == null ? Vector3.zero : r.sprite.bounds.size / 2);
                 if (r.visible && !seen && active)
                     r.gameObject.SendMessage("OnBecameInvisible");
                 r.visible = seen;

@@ -430,10 +430,11 @@ namespace UnityEngine
             return new Vector3(c.x + (p.x - Screen.width / 2f) / PixelsPerUnit, c.y + (p.y - Screen.height / 2f) / PixelsPerUnit, c.z + p.z);
         }
 
-        internal bool Sees(Vector3 p)
+        /// <summary>Whether a box of the given half size around p overlaps the view.</summary>
+        internal bool Sees(Vector3 p, Vector3 half)
         {
-            Vector3 s = WorldToScreenPoint(p);
-            return s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height;
+            Vector3 low = WorldToScreenPoint(p - half), high = WorldToScreenPoint(p + half);
+            return high.x >= 0 && low.x <= Screen.width && high.y >= 0 && low.y <= Screen.height;
         }
     }
 
