@@ -35,7 +35,7 @@ public class StageTests
         Assert.Equal(rest, grip.position);
         Host.Run("drag 69 251", "wait 0.2");
         Assert.Equal(1.2f, Vector3.Distance(grip.position, bow.position), 3);
-        Assert.Equal(1, Vector3.Distance(bow.forward, (grip.position - bow.position).normalized) + 1, 3);
+        Assert.Equal(0, Vector3.Distance(bow.forward, (grip.position - bow.position).normalized), 3);
         Assert.Equal(grip.position.x, bow.GetComponent<LineRenderer>().GetPosition(8).x, 3);
 
         string shown = Host.Run("release", "wait 0.1", "show");
@@ -61,7 +61,8 @@ public class StageTests
         string shown = Host.Shoot(y) + Host.Run("show");
         Assert.Contains(score, shown);
         Assert.Contains(arrows, shown);
-        Assert.Equal(timer - 2.44f + (y == 256 ? 3 : 0), GameController.gameController.timer, 1);
+        // The shot and the show take 124 frames; yellow adds 3 s.
+        Assert.Equal(timer - 2.48f + (y == 256 ? 3 : 0), GameController.gameController.timer, 2);
     }
 
     [Fact]
