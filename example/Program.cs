@@ -84,7 +84,7 @@ public static class Program
             button.onClick.Invoke();
     }
 
-    /// <summary>Prints each active text, text mesh and button.</summary>
+    /// <summary>Prints each active text, text mesh and button, and each shown sprite and image.</summary>
     static void Show()
     {
         foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
@@ -95,6 +95,10 @@ public static class Program
                 Console.WriteLine("mesh " + c.name + ": " + mesh.text + " at " + c.transform.position + Tint(mesh.color));
             else if (c is Button button)
                 Console.WriteLine("button " + c.name + (button.image.sprite == null ? "" : " [" + button.image.sprite.name + "]") + (button.enabled ? "" : " disabled"));
+            else if (c is SpriteRenderer sprite && sprite.enabled && sprite.sprite != null && sprite.color.a > 0)
+                Console.WriteLine("sprite " + c.name + " [" + sprite.sprite.name + "] at " + c.transform.position);
+            else if (c is Image image && image.enabled && image.sprite != null && c.GetComponent<Button>() == null)
+                Console.WriteLine("image " + c.name + " [" + image.sprite.name + "] at " + c.transform.position);
         }
     }
 

@@ -2,6 +2,8 @@
 // camera, input, time, scenes and PlayerPrefs, with the members the game calls. Engine.cs drives it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 
 namespace UnityEngine
@@ -486,19 +488,59 @@ namespace UnityEngine
     }
 
     /// <summary>Kept in memory for the run: a missing key gives the default.</summary>
+    /// <summary>
+    /// Kept in PlayerPrefs.txt beside the program, one key a line: the key, its type (int, float or
+    /// string) and its value, read at the first call and written again at each change.
+    /// </summary>
     public static class PlayerPrefs
     {
-        static Dictionary<string, object> prefs = new Dictionary<string, object>();
+        static readonly string path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+        static Dictionary<string, object> saved;
+
+        static Dictionary<string, object> prefs
+        {
+            get
+            {
+                if (saved == null)
+                {
+                    saved = new Dictionary<string, object>();
+                    foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
+                    {
+                        string[] words = line.Split(' ', 3);
+                        if (words.Length < 3)
+                            continue;
+                        if (words[1] == "int")
+                            saved[words[0]] = int.Parse(words[2], CultureInfo.InvariantCulture);
+                        else if (words[1] == "float")
+                            saved[words[0]] = float.Parse(words[2], CultureInfo.InvariantCulture);
+                        else
+                            saved[words[0]] = words[2];
+                    }
+                }
+                return saved;
+            }
+        }
 
         static T Get<T>(string key, T defaultValue) { return prefs.TryGetValue(key, out object v) && v is T t ? t : defaultValue; }
+
+        static void Set(string key, object value)
+        {
+            prefs[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
+            File.WriteAllLines(path, prefs.Select(p => p.Key + " " + (p.Value is int ? "int" : p.Value is float ? "float" : "string") + " " + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+        }
 
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
         public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-        public static void SetInt(string key, int value) { prefs[key] = value; }
-        public static void SetFloat(string key, float value) { prefs[key] = value; }
-        public static void SetString(string key, string value) { prefs[key] = value; }
-        public static void DeleteKey(string key) { prefs.Remove(key); }
-        public static void DeleteAll() { prefs.Clear(); }
+        public static void SetInt(string key, int value) { Set(key, value); }
+        public static void SetFloat(string key, float value) { Set(key, value); }
+        public static void SetString(string key, string value) { Set(key, value); }
+        public static void DeleteKey(string key) { prefs.Remove(key); Save(); }
+        public static void DeleteAll() { prefs.Clear(); Save(); }
     }
 }
