@@ -487,10 +487,10 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
     }
 
-    /// <summary>Kept in memory for the run: a missing key gives the default.</summary>
     /// <summary>
     /// Kept in PlayerPrefs.txt beside the program, one key a line: the key, its type (int, float or
-    /// string) and its value, read at the first call and written again at each change.
+    /// string) and its value, read at the first call and written again at each change. A missing key
+    /// gives the default.
     /// </summary>
     public static class PlayerPrefs
     {
