@@ -28,8 +28,8 @@ public class BoardPlacementManager : MonoBehaviour
 
     internal void ShowBrokenArrow(Vector3 newPosition, Quaternion rotation)
     {
-        // Alpha starts at 255 and drops 1.5 per 0.01 s tick, reaching 0 after 170 ticks.
-        brokenArrow.color = new Color(brokenArrow.color.r, brokenArrow.color.g, brokenArrow.color.b, 255f);
+        // Alpha starts at 1 and drops 1.5/255 per 0.01 s tick, reaching 0 after 170 ticks.
+        brokenArrow.color = new Color(brokenArrow.color.r, brokenArrow.color.g, brokenArrow.color.b, 1f);
         brokenArrow.transform.parent.position = newPosition;
         brokenArrow.transform.parent.rotation = rotation;
         alphavalue = brokenArrow.color.a;
@@ -41,7 +41,7 @@ public class BoardPlacementManager : MonoBehaviour
 
     void _FadeArrow()
     {
-        alphavalue -= 1.5f;
+        alphavalue -= 1.5f / 255f;
         brokenArrow.color = new Color(brokenArrow.color.r, brokenArrow.color.g, brokenArrow.color.b, alphavalue);
         if (alphavalue <= 0)
         {

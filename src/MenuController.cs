@@ -190,9 +190,9 @@ public class MenuController : MonoBehaviour {
 
 	public void CheckOnceADayLoginBonus()
 	{
-		string date = System.DateTime.Now.ToString();
+		string date = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		// Removes 8 characters starting at index 11, so what remains is compared as the day key.
-		// This depends on the culture's DateTime.ToString layout.
+		// The invariant layout is MM/dd/yyyy HH:mm:ss, whatever the device's culture.
 		date = date.Remove(11, 8); // this will remove HH:mm:ss
 		// On first launch the default is today's key, so the bonus panel stays hidden on the very
 		// first day.

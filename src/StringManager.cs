@@ -15,9 +15,10 @@ public class StringManager : MonoBehaviour
         // Both arrays need at least nine entries, and the LineRenderer at least eighteen positions
         // (0–8 and 9–17).
         GetMidPoint(pointGameObjects1[0].transform.position, pointGameObjects1[8].transform.position, 7, 0, 8);
-        // Midpoint indices truncate downward, so the recursion never reaches index 8.
+        // Midpoint indices truncate downward, so the recursion never reaches the end indices 8 and 17.
         bowString.SetPosition(8, pointGameObjects1[8].transform.position);
         GetMidPoint(pointGameObjects2[0].transform.position, pointGameObjects2[8].transform.position, 7, 9, 17);
+        bowString.SetPosition(17, pointGameObjects2[8].transform.position);
     }
     //Function to draw the bow using Linerenderer
     void GetMidPoint(Vector3 start, Vector3 end, int points, int startPoints, int endPoint)

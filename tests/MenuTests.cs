@@ -87,6 +87,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void DailyBonusStaysHiddenOnTheSameDayInAnotherCulture()
+    {
+        Host.Start();
+        string today = PlayerPrefs.GetString("previouslogindate");
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
+        MenuController.menuController.CheckOnceADayLoginBonus();
+        Assert.Equal(today, PlayerPrefs.GetString("previouslogindate"));
+        Assert.DoesNotContain("Daily bonus!", Host.Run("show"));
+    }
+
+    [Fact]
     public void SoundButtonSwitchesSpritesVolumesAndSavedValues()
     {
         Host.Start();

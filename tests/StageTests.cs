@@ -37,6 +37,7 @@ public class StageTests
         Assert.Equal(1.2f, Vector3.Distance(grip.position, bow.position), 3);
         Assert.Equal(0, Vector3.Distance(bow.forward, (grip.position - bow.position).normalized), 3);
         Assert.Equal(grip.position.x, bow.GetComponent<LineRenderer>().GetPosition(8).x, 3);
+        Assert.Equal(0, Vector3.Distance(GameObject.Find("BowBottom").transform.position, bow.GetComponent<LineRenderer>().GetPosition(17)), 3);
 
         string shown = Host.Run("release", "wait 0.1", "show");
         GameObject arrow = GameObject.Find("Arrow(Clone)");
@@ -117,7 +118,7 @@ public class StageTests
         Host.Shoot(wait: 1);
         SpriteRenderer broken = GameObject.Find("broken arrow").transform.GetChild(0).GetComponent<SpriteRenderer>();
         Assert.InRange(broken.transform.position.x, 2.5f, 3);
-        Assert.InRange(broken.color.a, 1, 254);
+        Assert.InRange(broken.color.a, 1 / 255f, 254 / 255f);
         Assert.Equal(new Vector3(3, 0, 0), board.position);
         Host.Run("wait 2");
         Assert.True(broken.color.a <= 0);
