@@ -96,7 +96,7 @@ public class ArrowScript : MonoBehaviour
         // An arrow destroyed without a hit breaks the same-color streak.
         if (!isHit)
         {
-            BonusManager.instance.HateTrick(GameEnum.Colors.None);
+            BonusManager.instance.HatTrick(GameEnum.Colors.None);
         }
     }
 }

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class BonusManager : MonoBehaviour
 {
-    int hatetrickCounter;
-    GameEnum.Colors doHateTrickWith;
+    int hatTrickCounter;
+    GameEnum.Colors doHatTrickWith;
     public static BonusManager instance;
     void Start()
     {
@@ -15,27 +15,27 @@ public class BonusManager : MonoBehaviour
     /// match and starts over; otherwise returns None. Example: Red, Red, Red returns Red. Red then
     /// Blue restarts the count at 1 for Blue.
     /// </summary>
-    public GameEnum.Colors HateTrick(GameEnum.Colors currentHit)
+    public GameEnum.Colors HatTrick(GameEnum.Colors currentHit)
     {
         if (currentHit == GameEnum.Colors.None)
         {
-            doHateTrickWith = currentHit;
-            hatetrickCounter = 0;
+            doHatTrickWith = currentHit;
+            hatTrickCounter = 0;
         }
-        else if (doHateTrickWith == GameEnum.Colors.None || doHateTrickWith != currentHit)
+        else if (doHatTrickWith == GameEnum.Colors.None || doHatTrickWith != currentHit)
         {
-            doHateTrickWith = currentHit;
-            hatetrickCounter = 1;
+            doHatTrickWith = currentHit;
+            hatTrickCounter = 1;
         }
-        else if (doHateTrickWith == currentHit && currentHit != GameEnum.Colors.None)
+        else if (doHatTrickWith == currentHit && currentHit != GameEnum.Colors.None)
         {
-            hatetrickCounter = hatetrickCounter + 1;
+            hatTrickCounter = hatTrickCounter + 1;
         }
 
-        if (hatetrickCounter == 3)
+        if (hatTrickCounter == 3)
         {
-            doHateTrickWith = GameEnum.Colors.None;
-            hatetrickCounter = 0;
+            doHatTrickWith = GameEnum.Colors.None;
+            hatTrickCounter = 0;
             return currentHit;
         }
         else

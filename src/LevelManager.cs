@@ -148,7 +148,7 @@ public class LevelManager : MonoBehaviour {
         FlowBalloon(scoreAdd,position);
 		// The bonus is three times the ring score and goes into the stage score only, not
 		// Game.totalScore.
-		if ((int)BonusManager.instance.HateTrick(hitColor)>0) {
+		if ((int)BonusManager.instance.HatTrick(hitColor)>0) {
             FlowBonusBalloon(bonus, position);
 			score+= bonus;
 		}        

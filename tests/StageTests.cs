@@ -104,7 +104,7 @@ public class StageTests
         Host.Start();
         Host.Stage("Easy");
         GameEnum.Colors[] hits = { GameEnum.Colors.Red, GameEnum.Colors.Red, GameEnum.Colors.Blue, GameEnum.Colors.Blue, GameEnum.Colors.None, GameEnum.Colors.Blue, GameEnum.Colors.Blue, GameEnum.Colors.Blue, GameEnum.Colors.Blue };
-        GameEnum.Colors[] runs = hits.Select(BonusManager.instance.HateTrick).ToArray();
+        GameEnum.Colors[] runs = hits.Select(BonusManager.instance.HatTrick).ToArray();
         Assert.Equal(new[] { 7 }, Enumerable.Range(0, runs.Length).Where(i => runs[i] != GameEnum.Colors.None));
         Assert.Equal(GameEnum.Colors.Blue, runs[7]);
     }
