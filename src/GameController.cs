@@ -115,7 +115,7 @@ public class GameController : MonoBehaviour
                 LevelManager.instance.flag = 2;
                 LevelManager.isGameOver = true;
                 Game.currentState = GameEnum.GameState.GameOver;
-                LevelManager.instance.OnGameOverWithTIme();
+                LevelManager.instance.OnGameOverWithTime();
             }
         }
 
@@ -222,7 +222,7 @@ public class GameController : MonoBehaviour
         // Declining ends the game only if no video was started or watched.
         if (Game.currentWatchingState == GameEnum.VideoWatchState.NotWatched)
         {
-            LevelManager.instance.CallGameOverIFDontHitTarget();
+            LevelManager.instance.CallGameOverIfDontHitTarget();
         }
     }
 

@@ -192,7 +192,7 @@ public class LevelManager : MonoBehaviour {
         text.text = addValue + "+";
         scoreBubbleGo.GetComponent<ScoreBubble>().LeaveBalloon(0);
     }
-    public void OnGameOverWithTIme()
+    public void OnGameOverWithTime()
     {
         Debug.Log("count 5");
         Invoke("_OnGameOver", 1f);
@@ -200,7 +200,7 @@ public class LevelManager : MonoBehaviour {
     public void OnGameOverWithArrow()
     {
         Debug.Log("count 6");
-        Invoke("__OnGameOver", 1f);
+        Invoke("_OnGameOverWithArrow", 1f);
     }
     internal void _OnGameOver() {
         Debug.Log("count 1");
@@ -211,10 +211,10 @@ public class LevelManager : MonoBehaviour {
             GameController.gameController.ShowWatchVideoOption();
         }
         else {
-            CallGameOverIFDontHitTarget();
+            CallGameOverIfDontHitTarget();
         }
     }
-   internal  void __OnGameOver()
+   internal  void _OnGameOverWithArrow()
     {
         flag = 1;
         // This only acts when no arrows remain and the last arrow missed the target.
@@ -228,12 +228,12 @@ public class LevelManager : MonoBehaviour {
                 {
                     GameController.gameController.ShowWatchVideoOption();
                 } else {
-                    CallGameOverIFDontHitTarget(); 
+                    CallGameOverIfDontHitTarget(); 
                 }
             }
         }
     }
-    public void CallGameOverIFDontHitTarget() {
+    public void CallGameOverIfDontHitTarget() {
         if (isGameOver)
         {
             isGameOver = false;
