@@ -22,20 +22,20 @@ public class BirdsMove : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 localPostion = bird.position;
+        Vector3 localPosition = bird.position;
 
         // Right means it spawned at the right edge and moves left.
         if (_BirdDirection == BirdDirection.Right)
         {
-            localPostion.x -= Time.deltaTime * speed;
+            localPosition.x -= Time.deltaTime * speed;
         }
         else
         {
-            localPostion.x += Time.deltaTime * speed;
+            localPosition.x += Time.deltaTime * speed;
         }
-        bird.position = localPostion;
+        bird.position = localPosition;
         // Edges are in pixels. -75 lies just past the left spawn point at -74.
-        if (localPostion.x < -75f || localPostion.x > Screen.width)
+        if (localPosition.x < -75f || localPosition.x > Screen.width)
         {
             OnBecameInvisible();
         }

@@ -196,9 +196,9 @@ public class MenuController : MonoBehaviour {
 		date = date.Remove(11, 8); // this will remove HH:mm:ss
 		// On first launch the default is today's key, so the bonus panel stays hidden on the very
 		// first day.
-		string dat = PlayerPrefs.GetString("previouslogindate", date);
+		string previousDate = PlayerPrefs.GetString("previouslogindate", date);
 
-		if (date.Equals(dat))
+		if (date.Equals(previousDate))
 		{
 			dailyBonusPanel.SetActive (false);
 		}

@@ -97,9 +97,9 @@ public class ShopManager : MonoBehaviour {
     /// Subtracts the price from totalScore and refreshes the label. There is no lower bound here,
     /// so the popup's balance check is the only guard.
     /// </summary>
-    internal void ItemPurchased(int x)
+    internal void ItemPurchased(int price)
     {
-        Game.totalScore -= x;
+        Game.totalScore -= price;
         points.text = "Points: " + Game.totalScore.ToString();
     }
 }

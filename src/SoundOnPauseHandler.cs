@@ -10,7 +10,7 @@ public class SoundOnPauseHandler : MonoBehaviour
     public Button PauseButton;
     public GameObject _Bow;
     public GameObject _ClappingSound;
-    private AudioSource _Rowsource;
+    private AudioSource _Bowsource;
     private AudioSource _Clappingsource;
     public Button SoundButton;
     public Sprite _OnSprite;
@@ -20,7 +20,7 @@ public class SoundOnPauseHandler : MonoBehaviour
     void Start()
     {
         _instance = this;
-        _Rowsource = _Bow.GetComponent<AudioSource>();
+        _Bowsource = _Bow.GetComponent<AudioSource>();
         _Clappingsource = _ClappingSound.GetComponent<AudioSource>();
         if (AudioManager._Instance._VolumeSound==1)
         {
@@ -33,12 +33,12 @@ public class SoundOnPauseHandler : MonoBehaviour
         int soundvalueint = PlayerPrefs.GetInt("Sound", 0);
         if (soundvalueint == 0)
         {
-            _Rowsource.volume = 1;
+            _Bowsource.volume = 1;
             _Clappingsource.volume = 1;
         }
         else
         {
-            _Rowsource.volume = 0;
+            _Bowsource.volume = 0;
             _Clappingsource.volume = 0;
         }
     }
@@ -121,14 +121,14 @@ public class SoundOnPauseHandler : MonoBehaviour
         if (soundvalueint == 0)
         {
             Debug.Log(soundvalueint);
-            _Rowsource.volume = 0;
+            _Bowsource.volume = 0;
             _Clappingsource.volume = 0;
             PlayerPrefs.SetInt("Sound", 1);
         }
         else
         {
             Debug.Log(soundvalueint);
-            _Rowsource.volume = 1;
+            _Bowsource.volume = 1;
             _Clappingsource.volume =1;
             PlayerPrefs.SetInt("Sound", 0);
         }

@@ -154,9 +154,9 @@ public class Trigger : MonoBehaviour
             float xC = xA + (xB - xA) * max / (Vector3.Distance(_RelativeMousPos, pos));
             float yC = yA + (yB - yA) * max / (Vector3.Distance(_RelativeMousPos, pos));
 
-            var poistion = new Vector3(xC, yC, 0);
+            var position = new Vector3(xC, yC, 0);
 
-            myTransform.position = poistion + offSet;
+            myTransform.position = position + offSet;
             myTransform.parent.LookAt(myTransform.position);
 
         }
